@@ -190,14 +190,13 @@ namespace Calculator
                         optemp2 = expressStack.Pop();
                         optemp1 = expressStack.Pop();
 
-                        //Special case for Exponentials. Simply convert to string and parse.
+                        //Special case for Exponentials: Math.Pow of both operands' values.
                         if (o.getSymbol() == "^")
                         {
-                            // ^ is computed straight away with Math.Pow, from the text form of
-                            // each operand. This works only while both operands are constants,
-                            // whose ToString is their numeric text.
-                            double.TryParse(optemp2.ToString(), out d);
-                            double.TryParse(optemp1.ToString(), out parsedOp1);
+                            // ^ is computed straight away with Math.Pow, from the value of each
+                            // operand, which may be a constant or a group's tree.
+                            d = Expression.Lambda<Func<double>>(optemp2).Compile()();
+                            parsedOp1 = Expression.Lambda<Func<double>>(optemp1).Compile()();
                             expressStack.Push(Expression.
                             Constant(Convert.ToDouble(Math.Pow(parsedOp1, d))));
                         }

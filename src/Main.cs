@@ -124,7 +124,7 @@ namespace Calculator
                         // this word is appended and collection goes on.
                         if (C.knowsOperator(W.wordToLong(split[(count + 1)])) || split[count + 1] == "=")
                         {
-                            if (s == "") s = word;
+                            if (s == "") s = word; else s = s + " " + cleanedWord;
                             bottomNumControl.Notify(W.wordToLong(s.Trim()));
                             s = "";
                         }
