@@ -80,8 +80,8 @@ namespace Calculator
 
         /// <summary>
         /// Walks the message one space-separated token at a time. Number words next to each other
-        /// are merged into one number, which is sent only when an operator, "=" or the end of input
-        /// follows. Operators, commands and "=" go straight out. The first token that matches
+        /// are merged into one number, which is sent when anything but a number word, or the end of
+        /// input, follows. Operators, commands and "=" go straight out. The first token that matches
         /// nothing stops the loop.
         /// </summary>
         private void interfaceWithPAC(string message)
@@ -119,10 +119,11 @@ namespace Calculator
                     if ((count + 1) < split.Length)
                     {
 
-                        // One token of look-ahead. When the next token is an operator or "=", the
-                        // number words gathered so far are flushed as a single number. Otherwise
-                        // this word is appended and collection goes on.
-                        if (C.knowsOperator(W.wordToLong(split[(count + 1)])) || split[count + 1] == "=")
+                        // One token of look-ahead. When the next token is not a number word (an
+                        // operator, "=", a command or anything else), the number words gathered so
+                        // far are flushed as a single number. Otherwise this word is appended and
+                        // collection goes on.
+                        if (!long.TryParse(W.wordToLong(split[(count + 1)].Replace(",", "")), out longTermp))
                         {
                             if (s == "") s = word; else s = s + " " + cleanedWord;
                             bottomNumControl.Notify(W.wordToLong(s.Trim()));

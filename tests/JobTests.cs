@@ -136,6 +136,7 @@ namespace Calculator.Tests
         [InlineData("twenty five plus three", "28")]
         [InlineData("one hundred twenty three times two", "246")]
         [InlineData("seven minus nine", "-2")]
+        [InlineData("parentheses two plus three parentheses times four", "20")]
         public void SpokenSums(string phrase, string shown)
         {
             Say(phrase);
