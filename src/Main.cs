@@ -99,7 +99,7 @@ namespace Calculator
             // The result is never read. The per-token conversions below are what drive dispatch.
             longresult = W.wordToLong(message);
 
-            string[] split = reader.ReadToEnd().Split(new char[] { ' ' }); //split on white space:
+            string[] split = reader.ReadToEnd().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries); //split on white space:
             var s = "";
             count = 0;
             foreach (string ele in split)

@@ -137,6 +137,7 @@ namespace Calculator.Tests
         [InlineData("one hundred twenty three times two", "246")]
         [InlineData("seven minus nine", "-2")]
         [InlineData("parentheses two plus three parentheses times four", "20")]
+        [InlineData("two To The three", "8")]
         public void SpokenSums(string phrase, string shown)
         {
             Say(phrase);
