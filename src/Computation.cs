@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq.Expressions;
 
 namespace Calculator
@@ -54,20 +53,19 @@ namespace Calculator
             // Stores a tail of the expression, starting one character before its last space, as
             // lastExecution. Repeated "=" appends it so the last operation runs again. For "2 + 3"
             // the tail is "+ 3".
-            int temp = expression.Trim().LastIndexOf(' ');
-            if (temp > 0)
+            int lastSpace = expression.Trim().LastIndexOf(' ');
+            if (lastSpace > 0)
             {
-                lastExecution = expression.Substring(temp - 1).Trim();
+                lastExecution = expression.Substring(lastSpace - 1).Trim();
             }
 
-            StringReader reader = new StringReader(expression);
             double d;
             Operator o, top;
             Queue<String>
                          output = new Queue<String>();
             Stack<String>
                          stack = new Stack<String>();
-            String[] split = reader.ReadToEnd().Split(new char[] { ' ' }); //split on white space:
+            String[] split = expression.Split(new char[] { ' ' }); //split on white space:
             String total = "";
 
             foreach (string s in split)
@@ -167,18 +165,17 @@ namespace Calculator
         evaluatePostfix(String postfix)
         {
             Operator o;
-            Expression result, optemp2, optemp1, temp;
+            Expression rightOperand, leftOperand, resultTree;
             double d;
-            double parsedOp2;
-            double parsedOp1;
-            StringReader reader = new StringReader(postfix);
+            double exponent;
+            double powerBase;
             Stack<Expression> expressStack = new Stack<Expression>();
-            String[] split = reader.ReadToEnd().Split(new char[] { ' ' });
+            String[] split = postfix.Split(new char[] { ' ' });
             foreach (string s in split)
             {
                 if (double.TryParse(s, out d))
                 {
-                    expressStack.Push(Expression.Constant(Convert.ToDouble(d)));
+                    expressStack.Push(Expression.Constant(d));
                 }
                 else if (operators.ContainsKey(s))
                 {
@@ -187,23 +184,23 @@ namespace Calculator
                         o = operators[s];
                         // Pop order matters. The right operand comes off first, so for "5 3 -" L
                         // is 5 and R is 3.
-                        optemp2 = expressStack.Pop();
-                        optemp1 = expressStack.Pop();
+                        rightOperand = expressStack.Pop();
+                        leftOperand = expressStack.Pop();
 
                         //Special case for Exponentials: Math.Pow of both operands' values.
                         if (o.getSymbol() == "^")
                         {
                             // ^ is computed straight away with Math.Pow, from the value of each
                             // operand, which may be a constant or a group's tree.
-                            d = Expression.Lambda<Func<double>>(optemp2).Compile()();
-                            parsedOp1 = Expression.Lambda<Func<double>>(optemp1).Compile()();
+                            exponent = Expression.Lambda<Func<double>>(rightOperand).Compile()();
+                            powerBase = Expression.Lambda<Func<double>>(leftOperand).Compile()();
                             expressStack.Push(Expression.
-                            Constant(Convert.ToDouble(Math.Pow(parsedOp1, d))));
+                            Constant(Math.Pow(powerBase, exponent)));
                         }
                         else
-                            expressStack.Push(o.execute(optemp1, optemp2));
+                            expressStack.Push(o.execute(leftOperand, rightOperand));
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         return "Invalid Input";
                     }
@@ -212,17 +209,15 @@ namespace Calculator
 
             try
             {
-                temp = expressStack.Pop();
+                resultTree = expressStack.Pop();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return "Invalid Input";
             }
             // The finished tree takes no parameters. It is compiled and run once, and the double
             // is returned as text.
-            Expression<Func<double>> e1 = Expression.Lambda<Func<double>>(temp);
-            Func<double> f = e1.Compile();
-            return f().ToString();
+            return Expression.Lambda<Func<double>>(resultTree).Compile()().ToString();
         }
     }
 }

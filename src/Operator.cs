@@ -51,7 +51,7 @@ namespace Calculator
             if (symbol == "-")
             {
                 if (L.ToString() == R.ToString())
-                    return Expression.Constant(Convert.ToDouble(0));
+                    return Expression.Constant(0.0);
             }
             // Throws when called for the parenthesis entries, since they have no expression
             // function.
