@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.IO;
 using System.Linq;
 using System.Speech.Recognition;
 
@@ -43,19 +42,19 @@ namespace Calculator
         public void operation_btn_click(object sender, EventArgs e)
         {
             var b = (Button)sender;
-            bottomOpControl.update((string)b.Text);
+            bottomOpControl.update(b.Text);
         }
 
         public void number_click(object sender, EventArgs e)
         {
             var c = (Button)sender;
-            bottomNumControl.update(((string)c.Text));
+            bottomNumControl.update(c.Text);
         }
 
         public void control_btn(object sender, EventArgs e)
         {
             var b = (Button)sender;
-            bottomControls.update((string)b.Text);
+            bottomControls.update(b.Text);
         }
 
         public void respondToSpeech(object sender,
@@ -86,25 +85,19 @@ namespace Calculator
         /// </summary>
         private void interfaceWithPAC(string message)
         {
-            //Hard Coding this for the Toooones of the words with erroneous '
+            // "To The" is the spoken name of ^. "The" is dropped so that "To" alone stands for it.
             message = message.Replace("The", "");
             string word;
             string cleanedWord;
-            string longresult;
             int count;
-            long longTermp;
+            long parsedNumber;
 
-
-            StringReader reader = new StringReader(message);
-            // The result is never read. The per-token conversions below are what drive dispatch.
-            longresult = W.wordToLong(message);
-
-            string[] split = reader.ReadToEnd().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries); //split on white space:
+            string[] split = message.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries); //split on white space:
             var s = "";
             count = 0;
             foreach (string ele in split)
             {
-                word = ele.Replace(",", "").ToString();
+                word = ele.Replace(",", "");
                 cleanedWord = word;
 
                 // since no operator is digit, first check is just extra cautious.
@@ -113,7 +106,7 @@ namespace Calculator
                     word = W.wordToLong(word);
                 }
 
-                if (long.TryParse(word, out longTermp))
+                if (long.TryParse(word, out parsedNumber))
                 {
                     // look one token ahead to decide whether to concatenate string together or not.
                     if ((count + 1) < split.Length)
@@ -123,7 +116,7 @@ namespace Calculator
                         // operator, "=", a command or anything else), the number words gathered so
                         // far are flushed as a single number. Otherwise this word is appended and
                         // collection goes on.
-                        if (!long.TryParse(W.wordToLong(split[(count + 1)].Replace(",", "")), out longTermp))
+                        if (!long.TryParse(W.wordToLong(split[(count + 1)].Replace(",", "")), out parsedNumber))
                         {
                             if (s == "") s = word; else s = s + " " + cleanedWord;
                             bottomNumControl.Notify(W.wordToLong(s.Trim()));
@@ -149,15 +142,15 @@ namespace Calculator
                     bottomOpControl.Notify(word);
                 }
 
-                else if (TLC.knowsCommand(cleanedWord.ToLower()) || cleanedWord.Contains("par") || cleanedWord == "\b" || cleanedWord == ((char)27).ToString())
+                else if (TLC.knowsCommand(cleanedWord.ToLower()) || cleanedWord.Contains("par") || cleanedWord == "\b" || cleanedWord == ((char)Keys.Escape).ToString())
                 {
                     // Any word containing "par" counts as parentheses, so speech variants match.
-                    // Backspace and Escape (char 27) become "back" and "clear".
+                    // Backspace and Escape become "back" and "clear".
                     if (cleanedWord.Contains("par"))
                         cleanedWord = "parentheses";
                     else if (cleanedWord == "\b")
                         cleanedWord = "back";
-                    else if (cleanedWord == ((char)27).ToString())
+                    else if (cleanedWord == ((char)Keys.Escape).ToString())
                         cleanedWord = "clear";
                     word = TLC.getCommand(cleanedWord.ToLower());
                     bottomControls.Notify(word);
