@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Linq;
-using System.IO;
 
 namespace Calculator
 {
@@ -42,10 +41,9 @@ namespace Calculator
 
         public void update(String message, String option)
         {
-            long temp;
             // Operators, whole numbers and "=" go to the calculation path. Everything else,
             // including "" for backspace, goes to launchControl.
-            if (C.knowsOperator(message) || Int64.TryParse(message, out temp) || message == "=")
+            if (C.knowsOperator(message) || Int64.TryParse(message, out _) || message == "=")
             {
                 launchCalculation(message, option);
             }
@@ -60,13 +58,12 @@ namespace Calculator
         public void launchCalculation(String message, String option)
         {
             this.message = message;
-            String infix, postfix, longResult;
+            String infix, postfix;
             String trimCalc = calculationResult.Trim();
-            long temp;
             char lastChar = trimCalc.Length > 0 ? trimCalc[trimCalc.Length - 1] : ' ';
             // Anything that is not a number is set off with a space. Consecutive digits typed one
             // after another are joined with no gap.
-            if (!(Int64.TryParse(message, out temp))) { calculationResult += " "; }
+            if (!(Int64.TryParse(message, out _))) { calculationResult += " "; }
 
             if (message != "=")
             {
@@ -88,11 +85,10 @@ namespace Calculator
 
                 // If the expression is only a number, "=" repeats the last operation on it. For
                 // display "5" with last "+ 3", it evaluates "5 + 3".
-                if (!Int64.TryParse(infix, out temp))
+                if (!Int64.TryParse(infix, out _))
                 {
                     postfix = C.infixToPostfix(infix);
-                    longResult = C.evaluatePostfix(postfix);
-                    calculationResult = longResult;
+                    calculationResult = C.evaluatePostfix(postfix);
 
                     //we only want to change the result if the output is NOT speech:
                     if (option != "SPEECH Output")
@@ -107,10 +103,9 @@ namespace Calculator
                     try
                     {
                         infix = infix.Trim();
-                        infix += " " + C.getLastExecution().ToString();
+                        infix += " " + C.getLastExecution();
                         postfix = C.infixToPostfix(infix);
-                        longResult = C.evaluatePostfix(postfix);
-                        calculationResult = longResult;
+                        calculationResult = C.evaluatePostfix(postfix);
 
                         // same condition as before (if output is NOT speech)
                         if (option != "SPEECH Output")
@@ -119,7 +114,7 @@ namespace Calculator
                             results = convertToTEX(totalResult) + "\n" + results;
                         }
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         calculationResult = infix;
                     }
@@ -135,8 +130,7 @@ namespace Calculator
         private String convertToTEX(String result)
         {
             var ret = "$$";
-            StringReader reader = new StringReader(result);
-            String[] split = reader.ReadToEnd().Split(new char[] { ' ' });
+            String[] split = result.Split(new char[] { ' ' });
             var previous = "";
             foreach (String s in split)
             {
@@ -157,7 +151,7 @@ namespace Calculator
 
         public void launchControl(String operation, String option)
         {
-            int countOpenParam, countCloseParam, count, countBoth;
+            int openCount, closeCount;
             char lastchar;
             String tempResult;
 
@@ -190,16 +184,16 @@ namespace Calculator
                     // -", or an existing leading "-" is removed. Without a space, the first
                     // character is the target.
                     var lastIndOfSpace = tempResult.LastIndexOf(' ');
-                    var subbed = tempResult.Substring(lastIndOfSpace + 1, 1);
+                    var firstOfLastNumber = tempResult.Substring(lastIndOfSpace + 1, 1);
 
                     if (lastIndOfSpace > 0)
                     {
-                        if (subbed != "-")
+                        if (firstOfLastNumber != "-")
                         {
                             sb.Remove(lastIndOfSpace, 1);
                             sb.Insert(lastIndOfSpace, " -");
                         }
-                        else if (subbed == "-")
+                        else if (firstOfLastNumber == "-")
                         {
                             sb.Remove(lastIndOfSpace + 1, 1);
                         }
@@ -208,15 +202,14 @@ namespace Calculator
                     }
                     else
                     {
-                        string s = "";
-                        s += tempResult[0].ToString();
+                        string s = tempResult[0].ToString();
                         // The first character is used as a regex pattern with a replace limit of
                         // 1, so only its first occurrence is changed.
-                        var sch = new Regex(s);
-                        if (subbed != "-")
-                            tempResult = sch.Replace(tempResult, "-" + s, 1);
+                        var firstCharPattern = new Regex(s);
+                        if (firstOfLastNumber != "-")
+                            tempResult = firstCharPattern.Replace(tempResult, "-" + s, 1);
                         else
-                            tempResult = sch.Replace(tempResult, "", 1);
+                            tempResult = firstCharPattern.Replace(tempResult, "", 1);
                     }
 
                     calculationResult = tempResult;
@@ -250,10 +243,8 @@ namespace Calculator
             {
                 tempResult = calculationResult.Trim();
                 lastchar = tempResult.Length > 0 ? tempResult[tempResult.Length - 1] : ' ';
-                countOpenParam = tempResult.LastIndexOf("(");
-                countCloseParam = tempResult.LastIndexOf(")");
-                countBoth = tempResult.Count(c => c == '(');
-                count = tempResult.Count(c => c == ')');
+                openCount = tempResult.Count(c => c == '(');
+                closeCount = tempResult.Count(c => c == ')');
                 tempResult = Regex.Replace(tempResult, @"\s+", "");
                 if (lastchar != ' ') { calculationResult += " "; }
                 //if the instruction was parenthesized by itself. 
@@ -263,14 +254,14 @@ namespace Calculator
                     tempResult = "";
                 }
 
-                // countBoth equals the length of the whitespace-stripped text only when that text
+                // openCount equals the length of the whitespace-stripped text only when that text
                 // is empty or made only of "(". In that case another "(" is opened.
-                if (countBoth == tempResult.Length)
+                if (openCount == tempResult.Length)
                 { //we have no parens
                     calculationResult += "(";
                 }
 
-                else if ((lastchar == ')' && countBoth == count) || ((Char.IsDigit(lastchar)) && countBoth == count))
+                else if ((lastchar == ')' && openCount == closeCount) || ((Char.IsDigit(lastchar)) && openCount == closeCount))
                 { // parentheses are balanced and the last char closes a group or is a digit
                     calculationResult += "* (";
                 }
@@ -280,7 +271,7 @@ namespace Calculator
                     calculationResult += "(";
                 }
 
-                else if (countBoth > count) //there is an unclosed "(", so close it.
+                else if (openCount > closeCount) //there is an unclosed "(", so close it.
                 {
                     calculationResult += ")";
                 }

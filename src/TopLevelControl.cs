@@ -71,7 +71,7 @@ namespace Calculator
                             UI.middleModeControl.NotifyBottomLevelControl("+");
                     }
                 }
-                catch (IndexOutOfRangeException e)
+                catch (IndexOutOfRangeException)
                 {
                     this.update("0", "KeyboardAndMouse");
                 }
