@@ -90,7 +90,6 @@ namespace Calculator
             string word;
             string cleanedWord;
             int count;
-            long parsedNumber;
 
             string[] split = message.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries); //split on white space:
             var s = "";
@@ -106,7 +105,7 @@ namespace Calculator
                     word = W.wordToLong(word);
                 }
 
-                if (long.TryParse(word, out parsedNumber))
+                if (long.TryParse(word, out _))
                 {
                     // look one token ahead to decide whether to concatenate string together or not.
                     if ((count + 1) < split.Length)
@@ -116,7 +115,7 @@ namespace Calculator
                         // operator, "=", a command or anything else), the number words gathered so
                         // far are flushed as a single number. Otherwise this word is appended and
                         // collection goes on.
-                        if (!long.TryParse(W.wordToLong(split[(count + 1)].Replace(",", "")), out parsedNumber))
+                        if (!long.TryParse(W.wordToLong(split[(count + 1)].Replace(",", "")), out _))
                         {
                             if (s == "") s = word; else s = s + " " + cleanedWord;
                             bottomNumControl.Notify(W.wordToLong(s.Trim()));
